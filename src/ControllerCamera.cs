@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Menu camera that drifts toward random points in a fixed box and keeps looking at PosView.
+/// </summary>
+public class ControllerCamera : MonoBehaviour {
+	public Transform PosView;
+	Vector3 PosNew;
+	float speed;
+	void Start () {
+		PosNew = new Vector3(Random.Range(34f,48f),Random.Range(24f,41f),Random.Range(-15f,2f));
+		speed = Random.Range(0.5f,1.5f);
+	}
+	
+	void Update () {
+		// The y test appears twice and z is never checked; reaching within 1 unit on x or y picks
+		// a new point.
+		if(Mathf.Abs(transform.position.x - PosNew.x) <=1 || Mathf.Abs(transform.position.y - PosNew.y) <=1 || Mathf.Abs(transform.position.y - PosNew.y)<=1){
+			PosNew = new Vector3(Random.Range(34f,48f),Random.Range(24f,41f),Random.Range(-15f,2f));
+			// The float range allows 0 to 5; a speed near 0 holds the camera almost still until
+			// another point is chosen.
+			speed = Random.Range(0,5f);
+		}
+		else{
+			transform.position = Vector3.MoveTowards(transform.position,PosNew,speed * Time.deltaTime );
+			transform.LookAt(PosView);
+		}
+		
+	}
+}
