@@ -134,8 +134,8 @@ public class CasinoGUI : MonoBehaviour {
 		}
 	}
 	public void BuySpin(){
-		// Strictly more than 1000 is needed, so holding exactly 1000 gold cannot buy three spins.
-		if(PlayerPrefs.GetInt("Gold") >1000){
+		// Three spins cost 1000 gold.
+		if(PlayerPrefs.GetInt("Gold") >=1000){
 			PlayerPrefs.SetInt("Gold",PlayerPrefs.GetInt("Gold") -1000);
 			PlayerPrefs.SetInt("Casino",PlayerPrefs.GetInt("Casino") +3);
 			PlayerPrefs.Save();

@@ -30,7 +30,13 @@ public class EquipGUI : MonoBehaviour {
 		ScrollView.ResetPosition();
 		
 		// Gun slots are refilled from saved sprite name and size. Without a saved key the slot
-		// keeps whatever the scene set. Slot 3 (item6) is saved by SetGun but never restored here.
+		// keeps whatever the scene set.
+		if(PlayerPrefs.HasKey("NameGun3")){
+			item6.enabled = true;
+			item6.spriteName = PlayerPrefs.GetString("NameGun3");
+			item6.width = PlayerPrefs.GetInt("NameGun3W");
+			item6.height = PlayerPrefs.GetInt("NameGun3H");
+		}
 		if(PlayerPrefs.HasKey("NameGun2")){
 			item5.enabled = true;
 			item5.spriteName = PlayerPrefs.GetString("NameGun2");

@@ -89,8 +89,8 @@ public class GUIInGame : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// MarkTimeCount is never reset here. Once it passes 7 seconds, any streak is cut back to 1
-		// on the next frame.
+		// ShowMark restarts MarkTimeCount. Once 7 seconds pass without a kill, any streak is cut
+		// back to 1 on the next frame.
 		MarkTimeCount += Time.deltaTime;
 		if(MarkTimeCount > 7 && checkMarkStar > 1){
 			checkMarkStar = 1;
@@ -142,6 +142,7 @@ public class GUIInGame : MonoBehaviour {
 		}
 		
 		checkMarkStar += 1;
+		MarkTimeCount = 0;
 	}
 	
 	public void PauseGame(){
@@ -211,9 +212,9 @@ public class GUIInGame : MonoBehaviour {
 			TotalKillLabel.text = totalKill.ToString();
 		}
 		
-		// The label rounds, but the stored gold truncates. 12.6 shows "13$" yet adds 12.
+		// The gold shown is the gold paid: 12.6 shows "13$" and adds 13.
 		GoldKillLabel.text = Mathf.Round(goldKill) + "$";
-		PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + (int)goldKill);
+		PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + (int)Mathf.Round(goldKill));
 		PlayerPrefs.Save();
 		LableGold.text = PlayerPrefs.GetInt("Gold").ToString();
 		
@@ -236,7 +237,7 @@ public class GUIInGame : MonoBehaviour {
 		}
 		
 		GoldKillLabel.text = Mathf.Round(goldKill) + "$";
-		PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + (int)goldKill);
+		PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + (int)Mathf.Round(goldKill));
 		PlayerPrefs.Save();
 		LableGold.text = PlayerPrefs.GetInt("Gold").ToString();
 		BGwinlost.spriteName = "dot kich sat thu 2-90";

@@ -2,8 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// This is a first-run tutorial. Each step waits for one input, then shows the next button and its
-/// hint, and StepHelp tracks progress. It starts at -1, so nothing advances until another component
-/// sets it to 0.
+/// hint, and StepHelp tracks progress. It starts at 0, the fire step.
 /// </summary>
 public class HelpGame : MonoBehaviour {
 
@@ -13,7 +12,7 @@ public class HelpGame : MonoBehaviour {
 	public UILabel LabelHelp, LabelHelpMain;
 	public UISprite SpriteHelp;
 
-	public int StepHelp = -1;
+	public int StepHelp = 0;
 
 	public FPSPlayer Player;
 
