@@ -23,6 +23,9 @@ public abstract class GameTest : IDisposable
     protected static GameObject Find(string name) => Engine.FindAll(name).FirstOrDefault();
     protected static T Find<T>(string name) where T : Component => Engine.FindAll(name).Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);
 
+    /// <summary>Vectors equal within 1e-5, as the engine compares them.</summary>
+    protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(expected == actual, expected + " != " + actual);
+
     /// <summary>Loads a scene as the game does and runs its first frame.</summary>
     protected static void Load(int level)
     {

@@ -51,7 +51,7 @@ public class LoadingAndMenuTests : GameTest
         Vector3 p = drift.transform.position, near = p + new Vector3(5, 5, 0.5f);
         target.SetValue(drift, near);
         Engine.Frame();
-        Assert.Equal(p, drift.transform.position);
+        Near(p, drift.transform.position);
         Assert.NotEqual(near, (Vector3)target.GetValue(drift));
     }
 

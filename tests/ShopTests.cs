@@ -20,10 +20,10 @@ public class ShopTests : GameTest
         shop.ArmorButton();
         Engine.Run(1.5f);
         Transform armor = shop.ArmorBtn.transform, weapon = shop.WeaponBtn.transform;
-        Assert.Equal(shop.Pos1.position, armor.position);
+        Near(shop.Pos1.position, armor.position);
         Assert.Equal(new Color(1, 1, 0), armor.GetComponent<UILabel>().color);
         Assert.Equal(0.15f, armor.localScale.x, 3);
-        Assert.Equal(shop.Pos5.position, weapon.position);
+        Near(shop.Pos5.position, weapon.position);
         Assert.Equal(Color.black, weapon.GetComponent<UILabel>().color);
         Assert.Equal(Vector3.one, shop.itemArmor1.transform.localScale);
         Assert.Equal(-74, shop.TweenPosBtn1.transform.localPosition.x);
