@@ -80,7 +80,7 @@ public static class Program
         Input.SetMouse(new Vector3(x1, y1, 0), false);
     }
 
-    /// <summary>Finds the component of the named object that has the member, active objects first.</summary>
+    /// <summary>Finds the named object, or its component, that has the member; active objects first.</summary>
     static (object target, MemberInfo member) Resolve(string path)
     {
         int dot = path.IndexOf('.');
@@ -88,10 +88,10 @@ public static class Program
         List<GameObject> found = Engine.FindAll(objectName);
         if (found.Count == 0) { Console.WriteLine("  no object named " + objectName); return (null, null); }
         foreach (GameObject go in found)
-            foreach (Component c in go.components.Prepend<Component>(go.transform))
+            foreach (object target in go.components.Prepend<object>(go.transform).Prepend(go))
             {
-                MemberInfo member = c.GetType().GetMember(memberName, BindingFlags.Public | BindingFlags.Instance).FirstOrDefault();
-                if (member != null) return (c, member);
+                MemberInfo member = target.GetType().GetMember(memberName, BindingFlags.Public | BindingFlags.Instance).FirstOrDefault();
+                if (member != null) return (target, member);
             }
         Console.WriteLine("  " + objectName + " has no member " + memberName);
         return (null, null);
