@@ -21,7 +21,8 @@ public static class Program
             Console.WriteLine("> " + step);
             var before = PlayerPrefs.All.ToDictionary(p => p.Key, p => p.Value);
             int errors = Engine.errors.Count;
-            Step(step);
+            try { Step(step); }
+            catch (Exception e) { Console.WriteLine("  error: " + (e.InnerException ?? e).Message); }
             foreach (var pair in PlayerPrefs.All)
                 if (!before.TryGetValue(pair.Key, out string old) || old != pair.Value) Console.WriteLine("  " + pair.Key + "=" + pair.Value);
             foreach (Exception e in Engine.errors.Skip(errors)) Console.WriteLine("  error: " + e.Message);
@@ -103,7 +104,8 @@ public static class Program
         if (member is FieldInfo field && field.GetValue(target) is Delegate callback) callback.DynamicInvoke();
         else if (member is MethodInfo)
         {
-            MethodInfo method = target.GetType().GetMethods().First(m => m.Name == member.Name && m.GetParameters().Length == args.Length);
+            MethodInfo method = target.GetType().GetMethods().FirstOrDefault(m => m.Name == member.Name && m.GetParameters().Length == args.Length);
+            if (method == null) { Console.WriteLine("  " + path + " takes other arguments"); return; }
             ParameterInfo[] parameters = method.GetParameters();
             method.Invoke(target, parameters.Select((p, i) => Parse(args[i], p.ParameterType)).ToArray());
         }
