@@ -86,9 +86,11 @@ public class EquipAndCasinoTests : GameTest
         {
             int health = PlayerPrefs.GetInt("Health"), bullet = PlayerPrefs.GetInt("Bullet"), gold = PlayerPrefs.GetInt("Gold");
             Program.Step("Lever.value=0.2");
-            Program.Step("Lever.onDragFinished");
+            casino.Lever.onDragFinished();
             Assert.Equal(pull, PlayerPrefs.GetInt("Casino"));
+            Assert.True(casino.LED.CheckLED);
             Engine.Run(8);
+            Assert.False(casino.LED.CheckLED);
             UICenterOnChild[] reels = { casino.CenterItem1, casino.CenterItem2, casino.CenterItem3 };
             foreach (UICenterOnChild reel in reels) Assert.Same(reel.transform.GetChild(reel.ItemKey).gameObject, reel.centeredObject);
             Assert.Equal(1, casino.Lever.value);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -17,13 +18,17 @@ public class LoadingAndMenuTests : GameTest
         Assert.Equal(0.01f, title.alpha);
         Assert.False(Find("ProgressBar").activeSelf);
 
-        Engine.Run(1.2f);
+        var bar = Find<UISlider>("ProgressBar");
+        while (Application.loadedLevel == 0 && !bar.gameObject.activeSelf) Engine.Frame();
+        Engine.Frame();
+        Assert.InRange(bar.value, 0.1f, 0.9f);
+        Engine.Run(0.2f);
         Assert.Equal("Menu", Application.loadedLevelName);
         var flash = Find<LoadingTween>("LoadingTween");
         Assert.NotNull(flash);
-        Color first = flash.spriteLoad.color;
-        Engine.Run(0.3f);
-        Assert.NotEqual(first, flash.spriteLoad.color);
+        var seen = new HashSet<Color>();
+        for (int frame = 0; frame < 35; frame++, Engine.Frame()) seen.Add(flash.spriteLoad.color);
+        Assert.Equal(new HashSet<Color> { flash.colorL, Color.white }, seen);
     }
 
     [Fact]

@@ -137,6 +137,12 @@ public class MatchTests : GameTest
         gui.Next();
         Assert.False(PlayerPrefs.HasKey("Help"));
         Assert.Equal(2, Application.loadedLevel);
+
+        PlayerPrefs.SetInt("GameLevel", 27);
+        PlayerPrefs.SetInt("Mis", 27);
+        GUIInGame.GUIGame.ShowWIN();
+        Assert.Equal(27, PlayerPrefs.GetInt("Mis"));
+        Assert.False(GUIInGame.GUIGame.NextButton.activeSelf);
     }
 
     [Fact]
