@@ -53,8 +53,10 @@ public class ShopTests : GameTest
         ShopGUI shop = OpenShop(700);
         Program.Step("1.ButtonBuy");
         Assert.True(shop.ItemBg2.BuyMenu.activeSelf);
+        Assert.True(shop.ItemBg1.Weapon1.GetBool("Rotate"));
         Program.Step("2.ButtonNO");
         Assert.False(shop.ItemBg2.BuyMenu.activeSelf);
+        Assert.False(shop.ItemBg1.Weapon1.GetBool("Rotate"));
         Program.Step("1.ButtonBuy");
         Program.Step("2.ButtonYES");
         Assert.True(PlayerPrefs.HasKey("Gun11"));
