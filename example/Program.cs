@@ -44,7 +44,7 @@ public static class Program
         int colon = step.IndexOf(':');
         string kind = colon < 0 ? "" : step.Substring(0, colon), rest = step.Substring(colon + 1);
         float[] numbers = kind == "wait" || kind == "click" || kind == "drag"
-            ? rest.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray() : null;
+            ? Numbers(rest) : null;
         switch (kind)
         {
             case "wait": Engine.Run(numbers[0]); break;
@@ -126,12 +126,14 @@ public static class Program
         if (member != null) Console.WriteLine("  " + path + " = " + value);
     }
 
+    static float[] Numbers(string text) => text.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+
     /// <summary>A text as the parameter's type; a name stands for that object or its component.</summary>
     static object Parse(string text, Type type)
     {
         if (type == typeof(Vector3))
         {
-            float[] v = text.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+            float[] v = Numbers(text);
             return new Vector3(v[0], v[1], v[2]);
         }
         if (type == typeof(GameObject)) return Engine.FindAll(text).FirstOrDefault();

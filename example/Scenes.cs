@@ -25,6 +25,15 @@ public static class Scenes
         return go;
     }
 
+    /// <summary>The camera that Camera.main finds.</summary>
+    static GameObject MainCamera(float x, float y, float z)
+    {
+        GameObject camera = Make("Main Camera", null, x, y, z);
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        return camera;
+    }
+
     /// <summary>
     /// Gives every still-empty public field of a stand-in type a child object of its own, named
     /// after the field, as the inspector's references would. Tweens start disabled.
@@ -99,9 +108,7 @@ public static class Scenes
     // Scene 1: the menu with its camera, and the Shop, Equip and Casino screens closed.
     static void Menu()
     {
-        GameObject camera = Make("Main Camera", null, 41, 32, -6);
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        GameObject camera = MainCamera(41, 32, -6);
         var drift = camera.AddComponent<ControllerCamera>();
         drift.PosView = Make("PosView", null, 41, 30, 20).transform;
         GameObject menu = Make("Menu");
@@ -286,9 +293,7 @@ public static class Scenes
     // Scenes 2 to 4 and "Demo": the match.
     static void Match()
     {
-        GameObject camera = Make("Main Camera", null, 0, 2, -10);
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        GameObject camera = MainCamera(0, 2, -10);
         camera.AddComponent<AudioSource>();
 
         GameObject player = Make("Player");
