@@ -79,9 +79,13 @@ public class MatchTests : GameTest
         Program.Step("Player.ResumeGame");
         Assert.Equal(1, Time.timeScale);
         Assert.False(gui.PauseWindow.activeSelf);
+        Program.Step("Player.PauseGame");
         Program.Step("Player.RestartGame");
         Assert.Equal(3, Application.loadedLevel);
         Assert.NotSame(gui, GUIInGame.GUIGame);
+        KillAll();
+        Engine.Run(2);
+        Near(GamePlay.Game.TargetPosition[0].position, Find("Player").transform.position);
         Program.Step("Player.ExitGame");
         Assert.Equal("Menu", Application.loadedLevelName);
     }
@@ -122,6 +126,9 @@ public class MatchTests : GameTest
         Assert.True(gui.WinButtonGird.activeSelf);
         gui.Next();
         Assert.Equal((10, 3), (PlayerPrefs.GetInt("GameLevel"), Application.loadedLevel));
+        KillAll();
+        Engine.Run(2);
+        Near(GamePlay.Game.TargetPosition[0].position, Find("Player").transform.position);
 
         gui = GUIInGame.GUIGame;
         (gui.totalKill, gui.goldKill) = (12, 2.5f);
