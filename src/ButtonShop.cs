@@ -69,6 +69,7 @@ public class ButtonShop : MonoBehaviour {
 				TweenCl.to = ColorYellow;
 				TweenSl.enabled = true;
 				TweenCl.enabled = true;
+				TweenCl.ResetToBeginning();
 				TweenCl.PlayForward();
 				TweenSl.PlayForward();
 			

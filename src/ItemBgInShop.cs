@@ -186,7 +186,9 @@ public class ItemBgInShop : MonoBehaviour
             Weapon3.gameObject.SetActive(false);
         }
         KeyItem = 1;
+        PriceGun = Price1;
         Price.text = Price1.ToString() + "$";
+        ButtonBuyGO.SetActive(!PlayerPrefs.HasKey(Name.text));
     }
     /// <summary>
     /// WeaponType 0 returns to the menu, and 1 to 3 show that weapon with its price.

@@ -69,6 +69,17 @@ public class ShopTests : GameTest
         Assert.Equal("Not enough gold!", shop.TexNoti.text);
         Assert.False(PlayerPrefs.HasKey("Gun13"));
         Assert.Equal(100, PlayerPrefs.GetInt("Gold"));
+
+        PlayerPrefs.SetInt("Gun23", 0);
+        shop.Button2(shop.TweenPosBtn2.transform);
+        Engine.Run(1);
+        Program.Step("close:Shop");
+        PlayerPrefs.SetInt("Gold", 900);
+        Program.Step("open:Shop");
+        Assert.True(shop.ItemBg3.ButtonBuyGO.activeSelf);
+        Program.Step("3.ButtonBuy");
+        Program.Step("4.ButtonYES");
+        Assert.Equal(100, PlayerPrefs.GetInt("Gold"));
     }
 
     [Fact]
