@@ -144,15 +144,14 @@ public class AI_NEW : MonoBehaviour {
 				// patrolOnce set, arriving there picks a neighbour and then stops patrolling.
 				if(curWayPoint.waypointNumber == curWayPoint.connected.Count &&  patrolOnce == true){
 					if(Vector3.Distance(waypointPosition, myTransform.position) < pickNextWaypointDistance) {
-						// Random.Range(0,3) with ints gives 0, 1 or 2, so every waypoint needs at
-						// least three connected entries or this index goes out of range.
-						curWayPoint = curWayPoint.connected[UnityEngine.Random.Range(0,3)];
+						// Int Random.Range excludes its top, so any connected entry may be picked.
+						curWayPoint = curWayPoint.connected[UnityEngine.Random.Range(0,curWayPoint.connected.Count)];
 					yield break;
 					}
 				}
 				else{
 				if(Vector3.Distance(waypointPosition, myTransform.position) < pickNextWaypointDistance) {
-	            	curWayPoint = curWayPoint.connected[UnityEngine.Random.Range(0,3)];
+	            	curWayPoint = curWayPoint.connected[UnityEngine.Random.Range(0,curWayPoint.connected.Count)];
 				}
 				}
 			

@@ -214,6 +214,14 @@ public class MatchTests : GameTest
         Engine.Run(2);
         Near(last.transform.position, walker.transform.position);
 
+        AutoWayPoint first = Find<AutoWayPoint>("WayPoint1"), second = Find<AutoWayPoint>("WayPoint2");
+        second.transform.position = walker.transform.position = first.transform.position;
+        (first.connected, second.connected) = (new() { second }, new() { first });
+        (walker.firstWayPoint, walker.patrolOnce) = (first, false);
+        Program.Step("close:Walker");
+        Program.Step("open:Walker");
+        Assert.Empty(Engine.errors);
+
         walker.randomSpawnChance = 0;
         Program.Step("close:Walker");
         Program.Step("open:Walker");
