@@ -146,8 +146,8 @@ public class GUIInGame : MonoBehaviour {
 	}
 	
 	public void PauseGame(){
-		// A time scale of 0 freezes physics and Time.deltaTime. Resume and Exit set it back to 1,
-		// because it would otherwise carry into the next scene.
+		// A time scale of 0 freezes physics and Time.deltaTime. Resume, Exit, Restart and Next set
+		// it back to 1, because it would otherwise carry into the next scene.
 		Time.timeScale = 0;
 		PauseWindow.SetActive(true);
 		
@@ -179,6 +179,7 @@ public class GUIInGame : MonoBehaviour {
 	}
 	
 	public void RestartGame(){
+		Time.timeScale = 1;
 		SendMessage("Die");
 	}
 	
@@ -189,8 +190,8 @@ public class GUIInGame : MonoBehaviour {
 		EquipBullet.text = PlayerPrefs.GetInt("Bullet_equip").ToString();
 		EquipHealth.text = PlayerPrefs.GetInt("Health_equip").ToString();
 		
-		// 27 is treated as the last mission. Next is hidden and "Mis" is not raised past it.
-		if(PlayerPrefs.GetInt("Mis") == 27){
+		// 27 is treated as the last mission. Next is hidden after it and "Mis" is not raised past it.
+		if(PlayerPrefs.GetInt("GameLevel") == 27){
 			NextButton.SetActive(false);
 		}
 		
@@ -246,7 +247,7 @@ public class GUIInGame : MonoBehaviour {
 	}
 	
 	public void Next(){
-		
+		Time.timeScale = 1;
 		// Leaving the tutorial deletes its flag, so later matches use normal levels, then loads
 		// scene 2.
 		if(PlayerPrefs.HasKey("Help")){

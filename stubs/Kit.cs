@@ -28,9 +28,6 @@ public class FPSPlayer : MonoBehaviour
 {
     public float hitPoints = 100;
 
-    /// <summary>The player starts its level at normal speed.</summary>
-    void Start() => Time.timeScale = 1;
-
     /// <summary>The player dies: the level starts again.</summary>
     public void Die() => Application.LoadLevel(Application.loadedLevel);
 }
