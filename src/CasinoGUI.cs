@@ -29,6 +29,7 @@ public class CasinoGUI : MonoBehaviour {
 	public int Stop = 0;
 	int GoldLucky;
 	int numberLucky;
+	System.Collections.IEnumerator TurnOnLed;
 	public AudioClip AudioBtn;
 	public AudioClip AudioH;
 	public UILabel TexNoti;
@@ -128,7 +129,7 @@ public class CasinoGUI : MonoBehaviour {
 				}
 			}
 			if(LED.CheckLED){
-				StopCoroutine(LED.TurnOn());
+				StopCoroutine(TurnOnLed);
 				StartCoroutine(LED.TurnOnAll());
 			}
 		}
@@ -156,7 +157,7 @@ public class CasinoGUI : MonoBehaviour {
 	/// moved.
 	/// </summary>
 	void  ControlLever () {
-		StartCoroutine(LED.TurnOn());
+		StartCoroutine(TurnOnLed = LED.TurnOn());
 		
 		NumberQuay --;
 		if(NumberQuay ==0){

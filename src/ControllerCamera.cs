@@ -16,9 +16,8 @@ public class ControllerCamera : MonoBehaviour {
 		// Reaching within 1 unit on x, y or z picks a new point.
 		if(Mathf.Abs(transform.position.x - PosNew.x) <=1 || Mathf.Abs(transform.position.y - PosNew.y) <=1 || Mathf.Abs(transform.position.z - PosNew.z)<=1){
 			PosNew = new Vector3(Random.Range(34f,48f),Random.Range(24f,41f),Random.Range(-15f,2f));
-			// The float range allows 0 to 5; a speed near 0 holds the camera almost still until
-			// another point is chosen.
-			speed = Random.Range(0,5f);
+			// The float range allows 0.5 to 5, so the camera always moves on to the new point.
+			speed = Random.Range(0.5f,5f);
 		}
 		else{
 			transform.position = Vector3.MoveTowards(transform.position,PosNew,speed * Time.deltaTime );
