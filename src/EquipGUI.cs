@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Equip screen for consumables and guns. Every change is written to PlayerPrefs and saved at once,
@@ -22,8 +21,6 @@ public class EquipGUI : MonoBehaviour {
 	
 	public GameObject[] LockGun;
 	public Transform Effect,Light;
-	
-	static Dictionary<string,int> nq;
 	
 	void OnEnable(){
 		Light.rotation = Quaternion.Euler (-149, 156, 40);

@@ -61,7 +61,6 @@ public class ShopGUI : MonoBehaviour
 	public Transform Light;
 	public AudioClip BtnAudio;
 	public AudioClip BtnH;
-	static System.Collections.Generic.Dictionary<string ,int > nv ;
 	/// <summary>
 	/// Refreshes the balances from PlayerPrefs each time the shop opens. Missing keys read as 0.
 	/// The light's rotation is fixed for this screen.
