@@ -42,16 +42,13 @@ public class CasinoGUI : MonoBehaviour {
 		}
 	}
 	void Start () {
-		UIProgressBar.OnDragFinished thu = new UIProgressBar.OnDragFinished(ControlLever);
-		UIScrollView.OnDragNotification onScrollStopped = new UIScrollView.OnDragNotification(StopScroll);
-		
 			// Stop counts reels that have come to rest; the result is only shown once it reaches
 			// 3.
-			Scroll1.onStoppedMoving += onScrollStopped;
-		Scroll2.onStoppedMoving += onScrollStopped;
-		Scroll3.onStoppedMoving += onScrollStopped;
+			Scroll1.onStoppedMoving += StopScroll;
+		Scroll2.onStoppedMoving += StopScroll;
+		Scroll3.onStoppedMoving += StopScroll;
 		
-		Lever.onDragFinished += thu;
+		Lever.onDragFinished += ControlLever;
 		
 		
 		
