@@ -266,11 +266,11 @@ public class GamePlay : MonoBehaviour {
 
 	/// <summary>
 	/// This spawns slot 1 at the ENEMY[e1] layout by adding a new AI component. The object is
-	/// activated last, after its AI and damage fields are set. ck is true only for the first spawn
-	/// of a wave. Respawns keep the respawn flag that Update already cleared, so each enemy
+	/// activated last, after its AI and damage fields are set. firstSpawn is true only for the
+	/// first spawn of a wave. Respawns keep the respawn flag that Update already cleared, so each enemy
 	/// respawns at most once per wave unless the flag is set again elsewhere.
 	/// </summary>
-	public void SpawnEnemy1(int e1,bool ck){
+	public void SpawnEnemy1(int e1,bool firstSpawn){
 		if(Random.Range(0,2) < 1)
 		{
 			Enemy1.transform.position = ENEMY[e1].PosEnemy.position;
@@ -282,7 +282,7 @@ public class GamePlay : MonoBehaviour {
 			script.targetPosition = TargetPlayer;
 			script.ListPositionMove = ENEMY[e1].ListPosMoveEnemy;
 			script.NumberBoom = ENEMY[e1].NumberBOMB;
-			if(ck)
+			if(firstSpawn)
 			{
 				Enemy1.GetComponent<CharacterDamage>().hoisinh = ENEMY[e1].hoisinh;
 			}
@@ -299,7 +299,7 @@ public class GamePlay : MonoBehaviour {
 			scriptX.targetPosition = TargetPlayer;
 			scriptX.ListPositionMove = ENEMY[e1].ListPosMoveEnemy;
 			scriptX.NumberBoom = ENEMY[e1].NumberBOMB;
-			if(ck)
+			if(firstSpawn)
 			{
 				EnemyX1.GetComponent<CharacterDamage>().hoisinh = ENEMY[e1].hoisinh;
 			}
@@ -309,7 +309,7 @@ public class GamePlay : MonoBehaviour {
 		numberTargetPosition = -1;
 	}
 
-	public void SpawnEnemy2(int e2,bool ck){
+	public void SpawnEnemy2(int e2,bool firstSpawn){
 		if(Random.Range(0,2) < 1)
 		{
 			Enemy2.transform.position = ENEMY[e2].PosEnemy.position;
@@ -321,7 +321,7 @@ public class GamePlay : MonoBehaviour {
 			script.targetPosition = TargetPlayer;
 			script.ListPositionMove = ENEMY[e2].ListPosMoveEnemy;
 			script.NumberBoom = ENEMY[e2].NumberBOMB;
-			if(ck)
+			if(firstSpawn)
 			{
 				Enemy2.GetComponent<CharacterDamage>().hoisinh = ENEMY[e2].hoisinh;
 			}
@@ -338,7 +338,7 @@ public class GamePlay : MonoBehaviour {
 			scriptX.targetPosition = TargetPlayer;
 			scriptX.ListPositionMove = ENEMY[e2].ListPosMoveEnemy;
 			scriptX.NumberBoom = ENEMY[e2].NumberBOMB;
-			if(ck)
+			if(firstSpawn)
 			{
 				EnemyX2.GetComponent<CharacterDamage>().hoisinh = ENEMY[e2].hoisinh;
 			}
@@ -346,7 +346,7 @@ public class GamePlay : MonoBehaviour {
 		}
 		numberTargetPosition = -1;
 	}
-	public void SpawnEnemy3(int e3,bool ck){
+	public void SpawnEnemy3(int e3,bool firstSpawn){
 		if(Random.Range(0,2) < 1)
 		{
 			Enemy3.transform.position = ENEMY[e3].PosEnemy.position;
@@ -358,7 +358,7 @@ public class GamePlay : MonoBehaviour {
 			script.targetPosition = TargetPlayer;
 			script.ListPositionMove = ENEMY[e3].ListPosMoveEnemy;
 			script.NumberBoom = ENEMY[e3].NumberBOMB;
-			if(ck)
+			if(firstSpawn)
 			{
 				Enemy3.GetComponent<CharacterDamage>().hoisinh = ENEMY[e3].hoisinh;
 			}
@@ -375,7 +375,7 @@ public class GamePlay : MonoBehaviour {
 			scriptX.targetPosition = TargetPlayer;
 			scriptX.ListPositionMove = ENEMY[e3].ListPosMoveEnemy;
 			scriptX.NumberBoom = ENEMY[e3].NumberBOMB;
-			if(ck)
+			if(firstSpawn)
 			{
 				EnemyX3.GetComponent<CharacterDamage>().hoisinh = ENEMY[e3].hoisinh;
 			}
@@ -384,7 +384,7 @@ public class GamePlay : MonoBehaviour {
 		numberTargetPosition = -1;
 	}
 
-	public void SpawnEnemy4(int e4,bool ck){
+	public void SpawnEnemy4(int e4,bool firstSpawn){
 		if(Random.Range(0,2) < 1)
 		{
 			Enemy4.transform.position = ENEMY[e4].PosEnemy.position;
@@ -398,7 +398,7 @@ public class GamePlay : MonoBehaviour {
 			script.targetPosition = TargetPlayer;
 			script.ListPositionMove = ENEMY[e4].ListPosMoveEnemy;
 			script.NumberBoom = ENEMY[e4].NumberBOMB;
-			if(ck)
+			if(firstSpawn)
 			{
 				Enemy4.GetComponent<CharacterDamage>().hoisinh = ENEMY[e4].hoisinh;
 			}
@@ -416,7 +416,7 @@ public class GamePlay : MonoBehaviour {
 			scriptX.targetPosition = TargetPlayer;
 			scriptX.ListPositionMove = ENEMY[e4].ListPosMoveEnemy;
 			scriptX.NumberBoom = ENEMY[e4].NumberBOMB;
-			if(ck)
+			if(firstSpawn)
 			{
 				EnemyX4.GetComponent<CharacterDamage>().hoisinh = ENEMY[e4].hoisinh;
 			}
@@ -426,12 +426,12 @@ public class GamePlay : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This starts a leg that walks through a stops. It moves immediately to the first stop and
-	/// advances the wave index.
+	/// This starts a leg that walks through numberStops stops. It moves immediately to the first
+	/// stop and advances the wave index.
 	/// </summary>
-	public void NextMove(int a)
+	public void NextMove(int numberStops)
 	{
-		numberTargetPosition = a;
+		numberTargetPosition = numberStops;
 		ControlWalkerPlayer.IsMoving = true;
 		ControlWalkerPlayer._targetTransform = TargetPosition[nextTarget];
 		nextTarget += 1;
