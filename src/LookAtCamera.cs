@@ -11,6 +11,6 @@ public class LookAtCamera : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Needs a camera tagged MainCamera, or Camera.main is null.
-		transform_.LookAt(Camera.main.transform);;
+		transform_.LookAt(Camera.main.transform);
 	}
 }
