@@ -267,8 +267,8 @@ public class GamePlay : MonoBehaviour {
 	/// <summary>
 	/// This spawns slot 1 at the ENEMY[e1] layout by adding a new AI component. The object is
 	/// activated last, after its AI and damage fields are set. firstSpawn is true only for the
-	/// first spawn of a wave. Respawns keep the respawn flag that Update already cleared, so each enemy
-	/// respawns at most once per wave unless the flag is set again elsewhere.
+	/// first spawn of a wave. Respawns keep the respawn flag that Update already cleared, so each
+	/// enemy respawns at most once per wave unless the flag is set again elsewhere.
 	/// </summary>
 	public void SpawnEnemy1(int e1,bool firstSpawn){
 		if(Random.Range(0,2) < 1)
